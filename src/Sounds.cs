@@ -49,8 +49,7 @@ public class Sounds : MonoBehaviour
         }
         else
         {
-            // On this path the random pitch is not used, because PlayOneShot plays at the source's
-            // own pitch.
+            audioSource.pitch = randomPitch; // Вариация частоты
             audioSource.PlayOneShot(sound, volume);
         }    
     }
