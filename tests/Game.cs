@@ -38,6 +38,16 @@ static class Game
         return o;
     }
 
+    // A box collider and a rigid body on the script's object.
+    public static Rigidbody Body(Component c, float size = 1, bool kinematic = false)
+    {
+        c.transform.localScale = new Vector3(size, size, 1);
+        c.gameObject.AddComponent<BoxCollider>();
+        var body = c.gameObject.AddComponent<Rigidbody>();
+        body.isKinematic = kinematic;
+        return body;
+    }
+
     public static Camera Camera()
     {
         var c = new GameObject("Main Camera") { tag = "MainCamera" };
