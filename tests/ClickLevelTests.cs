@@ -8,8 +8,6 @@ using static Game;
 
 public class ClickLevelTests
 {
-    static float X(Component c) => c.transform.position.x;
-
     [Fact]
     public void Level6StepsRightZoomsOutAndWins()
     {

@@ -20,6 +20,8 @@ static class Game
     }
 
     public static int Scene => SceneManager.GetActiveScene().buildIndex;
+    public static float X(Component c) => c.transform.position.x;
+    public static float Y(Component c) => c.transform.position.y;
 
     public static T Add<T>(float x = 0, float y = 0, string name = "obj") where T : Component
     {

@@ -5,9 +5,6 @@ using static Game;
 
 public class MoreLevelTests
 {
-    static float X(Component c) => c.transform.position.x;
-    static float Y(Component c) => c.transform.position.y;
-
     PongBall ball;
     Rigidbody body;
     PongPlatform platform;

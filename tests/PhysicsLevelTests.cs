@@ -5,9 +5,6 @@ using static Game;
 
 public class PhysicsLevelTests
 {
-    static float X(Component c) => c.transform.position.x;
-    static float Y(Component c) => c.transform.position.y;
-
     [Fact]
     public void Level3HandleDraggedToTheRightEdgeWins()
     {

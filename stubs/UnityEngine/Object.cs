@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -15,7 +14,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0)
         {
-            if (obj is Component c) obj = c.gameObject;
             if (obj is not GameObject go) return;
             if (t > 0) Host.Later(t, null, () => Destroy(go));
             else Host.Remove(go);
@@ -34,14 +32,11 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag => gameObject.tag;
         public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool awoken, started;
 
