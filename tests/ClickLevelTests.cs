@@ -79,6 +79,7 @@ public class ClickLevelTests
         keys[Answer(example.textComponent.text)].LogButtonName();
         Assert.Equal(-2.302f, X(load), 4);
         Assert.Same(load.sounds[1], Host.played.Last());
+        Assert.NotEqual(1, load.GetComponent<AudioSource>().pitch);
         for (int i = 0; i < 3; i++) keys[Answer(example.textComponent.text)].LogButtonName();
         Assert.True(Until(() => Scene == 12, 10));
     }
