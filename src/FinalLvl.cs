@@ -47,10 +47,8 @@ public class FinalLvl : Sounds
                 timeBetweenBlocks++;
             }
         }
-        else
+        else if (load.activeSelf) // Once: this branch hides load
         {
-            // Runs on every step past the end, so more than one coroutine can start before load is
-            // disabled stops FixedUpdate.
             StartCoroutine(ScatterBlocks());
 
             canvas.SetActive(true); // Показываем Canvas

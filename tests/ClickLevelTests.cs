@@ -251,6 +251,7 @@ public class ClickLevelTests
         Assert.True(Until(() => blocks[2].useGravity));
         Assert.True(Until(() => Host.played.Contains(final.audioSource.clip)));
         Assert.True(Until(() => Scene == 0, 10));
+        Assert.Equal(blocks.Length, Host.played.Count(c => c == final.sounds[0]));
     }
 
     [Fact]
