@@ -17,10 +17,9 @@ namespace UnityEngine
             return true;
         }
 
-        public bool SetData(float[] samples, int offsetSamples)
+        internal void SetData(float[] samples, int offsetSamples)
         {
             for (int i = 0; i < samples.Length; i++) data[(offsetSamples + i) % data.Length] = samples[i];
-            return true;
         }
     }
 

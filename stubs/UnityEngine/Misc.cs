@@ -52,7 +52,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.WriteLine("Error: " + message);
     }
 
     public static class Application
@@ -79,7 +78,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex)
         {
             if (sceneBuildIndex < 0 || sceneBuildIndex >= Host.scenes.Count)
-                Debug.LogError($"Scene with build index {sceneBuildIndex} is not in the build settings");
+                Debug.Log($"Error: Scene with build index {sceneBuildIndex} is not in the build settings");
             else
                 Host.pendingScene = sceneBuildIndex;
         }
