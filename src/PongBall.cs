@@ -25,31 +25,31 @@ public class PongBall : Sounds
 
     void OnCollisionEnter(Collision collision)
     {
-        // A wall hit sends the ball away from that wall at 45° and toggles up. The vertical sign
-        // is taken from up before the toggle.
+        // A wall hit sends the ball away from that wall at 45° and keeps its vertical sign, so up
+        // stays as it was.
         if (collision.gameObject.name.Equals("WallL") && up)
         {
             rb.velocity = new Vector3(1f, 1f, 0f).normalized * bounceStrength;
-            up = false;
+            up = true;
             PlaySound(sounds[1], 1f, false, 0.85f, 1.2f);
         }
         else if (collision.gameObject.name.Equals("WallL") && !up)
         {
             rb.velocity = new Vector3(1f, -1f, 0f).normalized * bounceStrength;
-            up = true;
+            up = false;
             PlaySound(sounds[1], 1f, false, 0.85f, 1.2f);
         }
 
         if(collision.gameObject.name.Equals("WallR") && up)
         {
             rb.velocity = new Vector3(-1f, 1f, 0f).normalized * bounceStrength;
-            up = false;
+            up = true;
             PlaySound(sounds[1], 1f, false, 0.85f, 1.2f);
         }
         else if (collision.gameObject.name.Equals("WallR") && !up)
         {
             rb.velocity = new Vector3(-1f, -1f, 0f).normalized * bounceStrength;
-            up = true;
+            up = false;
             PlaySound(sounds[1], 1f, false, 0.85f, 1.2f);
         }
 

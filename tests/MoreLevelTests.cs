@@ -42,7 +42,7 @@ public class MoreLevelTests
         Throw(-2, 0, -5, 0);
         Assert.Equal(new Vector3(1, 1, 0).normalized * 5, body.velocity);
         Throw(2, 0, 5, 0);
-        Assert.Equal(new Vector3(-1, -1, 0).normalized * 5, body.velocity);
+        Assert.Equal(new Vector3(-1, 1, 0).normalized * 5, body.velocity);
         Throw(0, 3, 0, 5);
         Assert.True(body.velocity.y < 0);
         Throw(0, -3, 0, -5);
