@@ -33,7 +33,8 @@ public class PuzzleTest : Sounds
     void OnMouseDrag()
     {
         // The snap happens on the first drag update after Check is set. The piece moves onto the
-        // place, turns kinematic, and the place object is destroyed.
+        // place, turns kinematic, and the place object is destroyed; after that, drags leave it there.
+        if (LP == null) return;
         if (Check)
         {
             transform.position = LP.transform.position;
