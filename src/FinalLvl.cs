@@ -108,7 +108,6 @@ public class FinalLvl : Sounds
 
     void LoadLevel()
     {
-        int currentSceneIndex = SceneManager.GetActiveScene().buildIndex;
         SceneManager.LoadScene(0);
     }
 }

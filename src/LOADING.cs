@@ -37,7 +37,7 @@ public class LOADING : MonoBehaviour
             if (timeBetweenBlocks == 2)
             {
                 Vector3 spawnPosition = transform.position;
-                GameObject newBlock = Instantiate(blockPrefab, spawnPosition, Quaternion.identity, parentTransform);
+                Instantiate(blockPrefab, spawnPosition, Quaternion.identity, parentTransform);
 
                 timeBetweenBlocks = 0;
             }

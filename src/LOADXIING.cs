@@ -36,7 +36,7 @@ public class LOADXIING : Sounds
             if (timeBetweenBlocks == 1)
             {
                 Vector3 spawnPosition = transform.position;
-                GameObject newBlock = Instantiate(blockPrefab, spawnPosition, Quaternion.identity, parentTransform);
+                Instantiate(blockPrefab, spawnPosition, Quaternion.identity, parentTransform);
 
                 timeBetweenBlocks = 0;
             }

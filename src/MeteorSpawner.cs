@@ -32,6 +32,6 @@ public class MeteorSpawner : MonoBehaviour
         // The spawn point is within ±1.9 units of the spawner along its right axis.
         float spawnX = Random.Range(-1.9f, 1.9f);
         Vector3 spawnPosition = transform.position + transform.right * spawnX - transform.up * spawnLineYOffset;
-        GameObject meteor = Instantiate(meteorPrefab, spawnPosition, Quaternion.identity);
+        Instantiate(meteorPrefab, spawnPosition, Quaternion.identity);
     }
 }
