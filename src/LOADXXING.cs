@@ -67,7 +67,7 @@ public class LOADXXING : Sounds
 
             if (selectedObject != null && selectedAxis != null)
             {
-                Vector3 moveDirection = selectedObject.transform.position;
+                Vector3 newPosition = selectedObject.transform.position;
 
                 // Двигаем объект только в выбранной оси
                 if (selectedAxis == "X")
@@ -81,7 +81,7 @@ public class LOADXXING : Sounds
                         if (CanMoveInDirection(selectedObject.transform.position, xDirection))
                         {
                             PlaySound(sounds[0], 1f, false, .85f, 1.2f);
-                            moveDirection += xDirection;
+                            newPosition += xDirection;
                         }
                     }
                 }
@@ -94,15 +94,15 @@ public class LOADXXING : Sounds
                         if (CanMoveInDirection(selectedObject.transform.position, yDirection))
                         {
                             PlaySound(sounds[0], 1f, false, .85f, 1.2f);
-                            moveDirection += yDirection;
+                            newPosition += yDirection;
                         }
                     }
                 }
 
                 // Проверяем возможность передвижения в выбранном направлении
-                if (CanMoveInDirection(selectedObject.transform.position, moveDirection - selectedObject.transform.position))
+                if (CanMoveInDirection(selectedObject.transform.position, newPosition - selectedObject.transform.position))
                 {
-                    selectedObject.transform.position = moveDirection; // Двигаем объект
+                    selectedObject.transform.position = newPosition; // Двигаем объект
                 }
             }
 

@@ -8,22 +8,22 @@ public class PongPlatform : PongBall
 {
     public float minX = -1.75f;
     public float maxX = 1.75f;
-    private float offsetX;
+    private float targetX;
 
     void Update()
     {
         if (Input.GetMouseButton(0))
         {
-            offsetX = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
+            targetX = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
         }
         else
         {
-            offsetX = transform.position.x;
+            targetX = transform.position.x;
         }
 
         // x stays within ±1.75 whether it is dragged or not.
-        offsetX = Mathf.Clamp(offsetX, minX, maxX);
+        targetX = Mathf.Clamp(targetX, minX, maxX);
 
-        transform.position = new Vector3(offsetX, transform.position.y, transform.position.z);
+        transform.position = new Vector3(targetX, transform.position.y, transform.position.z);
     }
 }

@@ -35,17 +35,17 @@ public class Sounds : MonoBehaviour
         {
             // A temporary object keeps the sound alive after its owner is destroyed. It is removed
             // after 0.3 seconds, so longer clips are cut off.
-            var tempAudioSorce = new GameObject("tempAudio");
+            var tempAudio = new GameObject("tempAudio");
 
-            AudioSource audioSource = tempAudioSorce.AddComponent<AudioSource>();
-            tempAudioSorce.transform.position = transform.position;
+            AudioSource audioSource = tempAudio.AddComponent<AudioSource>();
+            tempAudio.transform.position = transform.position;
 
             audioSource.clip = sound;
             audioSource.Play();
             audioSource.volume = volume;
             audioSource.pitch = randomPitch;
 
-            Destroy(tempAudioSorce, .3f);
+            Destroy(tempAudio, .3f);
         }
         else
         {
