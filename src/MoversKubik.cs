@@ -134,7 +134,7 @@ public class Meteor : Sounds
         // The explosion field must be a GameObject prefab. The cast returns null otherwise, and
         // the next line would fail.
         var explosionObject = Instantiate(explosion) as GameObject;
-        explosionObject.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        explosionObject.transform.position = transform.position;
         // Plays on a temporary object because this object is destroyed on the next line.
         PlaySound(sounds[0], 1f, true, .85f, 1.2f);
         Destroy(gameObject);
