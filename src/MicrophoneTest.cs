@@ -36,7 +36,7 @@ public class MicrophoneTest : MonoBehaviour
 
         Debug.Log(Math.Round(loudness, 2));
 
-        if (transform.position.x >= -0.75 && !hasPlayed)
+        if (transform.position.x >= maxPositionX && !hasPlayed)
         {
             LoadNextLevel();
             hasPlayed = true;
